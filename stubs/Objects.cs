@@ -58,11 +58,6 @@ namespace UnityEngine
 
         public void SetActive(bool value) { active = value; }
 
-        public static GameObject Find(string name)
-        {
-            return sceneObjects.Find(o => o.active && o.name == name);
-        }
-
         public T AddComponent<T>() where T : Component, new()
         {
             return (T)Attach(new T());
