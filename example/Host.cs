@@ -10,6 +10,7 @@ public static class Host
 {
     private static CarRemoteControlC control;
     private static startCars zone;
+    private static selectCar select;
 
     public static void Main(string[] args)
     {
@@ -44,6 +45,7 @@ public static class Host
             Console.WriteLine("load scene " + Application.loadedLevel);
             Build(Application.loadedLevel);
             Send("Start");
+            PrintSpawned();
             if (control)
                 foreach (GUITexture button in new[] { control.leftGuiTexture, control.rightGuiTexture, control.accelerateGuiTexture,
                     control.backGuiTexture, control.cameraSwithGuiTexture, control.slowTimeCarTexture })
@@ -108,7 +110,11 @@ public static class Host
         Send("Update");
         Send("OnGUI");
         foreach ((string text, Rect rect) in GUI.drawn)
-            Console.WriteLine("  gui \"" + text + "\" " + rect);
+            Console.WriteLine("  gui \"" + text.Replace("\n", "\\n") + "\" " + rect);
+        PrintSpawned();
+        if (select)
+            Console.WriteLine("  MenuObjectBack " + (select.MenuObjectBack.enabled ? "on" : "off")
+                + " menu " + (select.GetComponent<Enabled>().menu.enabled ? "on" : "off"));
         if (control)
         {
             Camera[] cameras = Camera.allCameras;
@@ -133,7 +139,7 @@ public static class Host
             mainCamera.AddComponent<Camera>();
             mainCamera.AddComponent<MySmoothFolow>();
             GameObject screen = new GameObject("SelectCar");
-            selectCar select = screen.AddComponent<selectCar>();
+            select = screen.AddComponent<selectCar>();
             screen.AddComponent<Enabled>().menu = new GameObject("Menu").AddComponent<MenuWindow>();
             select.spawnObjects = new GameObject[9];
             for (int i = 0; i < select.spawnObjects.Length; i++)
@@ -173,6 +179,14 @@ public static class Host
                 zone.gameObects[i].AddComponent<Rigidbody>();
             }
         }
+    }
+
+    /// <summary>Prints the copies that the scripts instantiated, where they stand.</summary>
+    private static void PrintSpawned()
+    {
+        foreach (GameObject scene in GameObject.sceneObjects)
+            if (scene.name.EndsWith("(Clone)"))
+                Console.WriteLine("  " + scene.name + " at " + scene.transform.position);
     }
 
     private static GUITexture Button(string name, float x, float y, float insetX, float insetY, float width, float height)
