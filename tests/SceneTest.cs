@@ -21,6 +21,13 @@ public abstract class SceneTest : IDisposable
         Directory.Delete(data, true);
     }
 
+    /// <summary>Clicks the centre of what the last frame's GUI drew with that text.</summary>
+    protected static void Click(string text)
+    {
+        Rect rect = GUI.drawn.Find(d => d.text == text).rect;
+        Host.Frame(FormattableString.Invariant($"click {rect.x + rect.width / 2} {Screen.height - rect.y - rect.height / 2}"));
+    }
+
     protected static GameObject Named(string name)
     {
         return GameObject.sceneObjects.Find(o => o.name == name);

@@ -79,6 +79,7 @@ public class selectCar : MonoBehaviour
         // Display prices use a space as thousands separator; they are only shown, never parsed.
         levelToDisplay1 = "15 000";
         levelToDisplay2 = "30 000";
+        levelToDisplay3 = "45 000";
         levelToDisplay4 = "65 000";
         levelToDisplay5 = "85 000";
         levelToDisplay6 = "100 000";
@@ -90,6 +91,7 @@ public class selectCar : MonoBehaviour
 		positionToInstantiate.x = 916.6985f;
 		positionToInstantiate.y = - 0.01022033f;
 		positionToInstantiate.z = 674.5377f;
+		ShowCar (0);
 		// Unlocked car names are loaded before any GUI draw so the lock check sees them.
 		readCars ();
         // money.txt may hold several lines and each is summed; a non-numeric line makes
@@ -126,6 +128,18 @@ public class selectCar : MonoBehaviour
 
 
     }
+	/// <summary>
+	/// Replaces the shown copy with one of car i and takes its name.
+	/// </summary>
+	public virtual void ShowCar (int i)
+	{
+		preInstantatedObject = currentObject;
+		if (preInstantatedObject)
+			Destroy (preInstantatedObject);
+		currentSelectedCar = i;
+		nameOfObject = spawnObjects[i].name;
+		currentObject = (GameObject)Instantiate (spawnObjects[i], positionToInstantiate, rotation);
+	}
 	// Update is called once per frame
 	public virtual void Update ()
 	{
@@ -134,7 +148,7 @@ public class selectCar : MonoBehaviour
 	
 	}
 
-	public virtual void OnGui ()
+	public virtual void OnGUI ()
 	{
         // Sizes scale with screen height: at 1080 px the name gets 135, other labels 67, buttons
         // and the style 45.
@@ -159,7 +173,7 @@ public class selectCar : MonoBehaviour
         if (!fileContents.Contains(nameOfObject) &&  currentSelectedCar != 0)
         {
             // Indices 1 to 8 choose a price label; any other index shows an empty price.
-            GUI.Button(new Rect((w - w/2), h * 0.7f, w, h * 1.1f), string.Format(textForBuyMode, currentSelectedCar == 1 ? levelToDisplay1 : (currentSelectedCar == 2 ? levelToDisplay2 : (currentSelectedCar == 2 ? levelToDisplay3 : (currentSelectedCar == 3 ? levelToDisplay4 : (currentSelectedCar == 4 ? levelToDisplay5 : (currentSelectedCar == 5 ? levelToDisplay6 : (currentSelectedCar == 6 ? levelToDisplay7 : (currentSelectedCar == 7 ? levelToDisplay8 : (currentSelectedCar == 8 ? levelToDisplay9 : string.Empty))))))))));
+            GUI.Button(new Rect((w - w/2), h * 0.7f, w, h * 1.1f), string.Format(textForBuyMode, currentSelectedCar == 1 ? levelToDisplay1 : (currentSelectedCar == 2 ? levelToDisplay2 : (currentSelectedCar == 3 ? levelToDisplay3 : (currentSelectedCar == 3 ? levelToDisplay4 : (currentSelectedCar == 4 ? levelToDisplay5 : (currentSelectedCar == 5 ? levelToDisplay6 : (currentSelectedCar == 6 ? levelToDisplay7 : (currentSelectedCar == 7 ? levelToDisplay8 : (currentSelectedCar == 8 ? levelToDisplay9 : string.Empty))))))))));
             // Same rectangle as the race button, so BUY takes its place while the car is locked.
             if (GUI.Button(new Rect(w * 1.8f - (w / 10), (h) * 1.7f, w / 5, h / 6), "BUY"))
             {
@@ -372,6 +386,16 @@ public class selectCar : MonoBehaviour
         if (GUI.Button(new Rect(w / 10, (h) * 1.7f, w / 5, h / 6), backGuiTexture))
         {
             OpenOrCloseMenu(MenuObjectBack);
+        }
+
+        // The previous and the next car, wrapping round.
+        if (GUI.Button(new Rect(w / 10, h * 0.9f, w / 5, h / 6), "<"))
+        {
+            ShowCar((currentSelectedCar + spawnObjects.Length - 1) % spawnObjects.Length);
+        }
+        if (GUI.Button(new Rect(w * 1.8f - (w / 10), h * 0.9f, w / 5, h / 6), ">"))
+        {
+            ShowCar((currentSelectedCar + 1) % spawnObjects.Length);
         }
         	// Returns to the default skin so the font sizes set above do not carry over.
         	GUI.skin = null;
