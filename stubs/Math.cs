@@ -48,6 +48,6 @@ namespace UnityEngine
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, top;
     }
 }

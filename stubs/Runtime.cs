@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
