@@ -7,7 +7,7 @@ public class RaceSceneTests : SceneTest
 {
     // Centres of the example's buttons on its 1280 x 720 screen (origin bottom left).
     private const string Left = "95 95", Right = "265 95", Accelerate = "1185 95", Brake = "1015 95";
-    private const string CameraButton = "1210 650", SlowTime = "70 650";
+    private const string CameraButton = "1210 650", SlowTime = "70 650", TiltModeBrake = "555 95";
 
     private static void Frames(int count, string line)
     {
@@ -75,7 +75,7 @@ public class RaceSceneTests : SceneTest
         Host.Load(2);
         Assert.False(Named("left").activeSelf);
         Assert.False(Named("right").activeSelf);
-        Host.Frame("tilt 0.3 touch 555 95 touch " + Left);
+        Host.Frame("tilt 0.3 touch " + TiltModeBrake + " touch " + Left);
         Assert.Equal(0.3f, CarRemoteControlC.steerInput);
         Assert.Equal(-0.04f, CarRemoteControlC.motorInput, 5);
         Host.Frame("tilt -0.5");
