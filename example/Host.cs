@@ -205,9 +205,15 @@ public static class Host
         return prefab;
     }
 
+    /// <summary>The scene object of that name, active or not; null if there is none.</summary>
+    public static GameObject Find(string name)
+    {
+        return GameObject.sceneObjects.Find(o => o.name == name);
+    }
+
     private static GameObject Named(string name)
     {
-        return GameObject.sceneObjects.Find(o => o.name == name) ?? new GameObject(name);
+        return Find(name) ?? new GameObject(name);
     }
 
     /// <summary>Sends a message to every active object of the scene, as Unity calls its behaviours.</summary>

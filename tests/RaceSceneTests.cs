@@ -17,7 +17,7 @@ public class RaceSceneTests : SceneTest
 
     private static KGFTouch TouchElement()
     {
-        return Named("TouchElement").GetComponent<KGFTouch>();
+        return Host.Find("TouchElement").GetComponent<KGFTouch>();
     }
 
     [Fact]
@@ -73,8 +73,8 @@ public class RaceSceneTests : SceneTest
     {
         File.WriteAllText(Path.Combine(data, "useAccelerometer.txt"), "");
         Host.Load(2);
-        Assert.False(Named("left").activeSelf);
-        Assert.False(Named("right").activeSelf);
+        Assert.False(Host.Find("left").activeSelf);
+        Assert.False(Host.Find("right").activeSelf);
         Host.Frame("tilt 0.3 touch " + TiltModeBrake + " touch " + Left);
         Assert.Equal(0.3f, CarRemoteControlC.steerInput);
         Assert.Equal(-0.04f, CarRemoteControlC.motorInput, 5);
@@ -122,15 +122,15 @@ public class RaceSceneTests : SceneTest
         Host.Load(2);
         Host.Frame("back");
         Assert.Equal(0, Application.loadedLevel);
-        Assert.NotNull(Named("SelectCar"));
-        Assert.Null(Named("CarRemoteControl"));
+        Assert.NotNull(Host.Find("SelectCar"));
+        Assert.Null(Host.Find("CarRemoteControl"));
     }
 
     [Fact]
     public void TheBikeIsSpawnedAtItsPlace()
     {
         Host.Load(2);
-        Vector3 bike = Named("Bike(Clone)").transform.position;
+        Vector3 bike = Host.Find("Bike(Clone)").transform.position;
         Assert.Equal((358.0773f, 5.081829f, -238.7616f), (bike.x, bike.y, bike.z));
     }
 
@@ -140,12 +140,12 @@ public class RaceSceneTests : SceneTest
         Host.Load(2);
         Host.Frame("move AICar2 5 0 5");
         Host.Frame("enter Player");
-        GameObject opponent = Named("AICar2");
+        GameObject opponent = Host.Find("AICar2");
         Assert.Equal(10, opponent.transform.position.x);
         Assert.Equal(0, opponent.transform.position.z);
         Assert.Equal(0, opponent.GetComponent<Rigidbody>().velocity.z);
-        Assert.All(Named("StartZone").GetComponent<startCars>().gameObects, o => Assert.True(o.activeSelf));
-        Assert.True(Named("StartZone").GetComponent<startCars>().areStarted);
+        Assert.All(Host.Find("StartZone").GetComponent<startCars>().gameObects, o => Assert.True(o.activeSelf));
+        Assert.True(Host.Find("StartZone").GetComponent<startCars>().areStarted);
     }
 
     [Fact]
@@ -153,8 +153,8 @@ public class RaceSceneTests : SceneTest
     {
         Host.Load(2);
         Host.Frame("enter AICar1");
-        Assert.False(Named("StartZone").GetComponent<startCars>().areStarted);
-        Assert.False(Named("AICar1").activeSelf);
+        Assert.False(Host.Find("StartZone").GetComponent<startCars>().areStarted);
+        Assert.False(Host.Find("AICar1").activeSelf);
     }
 
     [Fact]
@@ -163,8 +163,8 @@ public class RaceSceneTests : SceneTest
         Host.Load(2);
         Host.Frame("enter Player");
         Host.Frame("leave Player");
-        Assert.All(Named("StartZone").GetComponent<startCars>().gameObects, o => Assert.False(o.activeSelf));
+        Assert.All(Host.Find("StartZone").GetComponent<startCars>().gameObects, o => Assert.False(o.activeSelf));
         Host.Frame("enter Player");
-        Assert.True(Named("AICar3").activeSelf);
+        Assert.True(Host.Find("AICar3").activeSelf);
     }
 }

@@ -27,9 +27,4 @@ public abstract class SceneTest : IDisposable
         Rect rect = GUI.drawn.Find(d => d.text == text).rect;
         Host.Frame(FormattableString.Invariant($"click {rect.x + rect.width / 2} {Screen.height - rect.y - rect.height / 2}"));
     }
-
-    protected static GameObject Named(string name)
-    {
-        return GameObject.sceneObjects.Find(o => o.name == name);
-    }
 }

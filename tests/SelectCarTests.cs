@@ -31,13 +31,13 @@ public class SelectCarTests : SceneTest
     {
         ChooseCar(1);
         Assert.True(Drawn("Car1"));
-        Assert.Null(Named("Car0(Clone)"));
-        Assert.Equal(916.6985f, Named("Car1(Clone)").transform.position.x);
+        Assert.Null(Host.Find("Car0(Clone)"));
+        Assert.Equal(916.6985f, Host.Find("Car1(Clone)").transform.position.x);
         Click("<");
         Click("<");
         Host.Frame("");
         Assert.True(Drawn("Car8"));
-        Assert.NotNull(Named("Car8(Clone)"));
+        Assert.NotNull(Host.Find("Car8(Clone)"));
         Assert.Single(GameObject.sceneObjects, o => o.name.EndsWith("(Clone)"));
     }
 
@@ -82,7 +82,7 @@ public class SelectCarTests : SceneTest
         Click("race");
         Assert.Equal(2, LoadLevel.levelIndex);
         Assert.Equal(2, Application.loadedLevel);
-        Assert.NotNull(Named("CarRemoteControl"));
+        Assert.NotNull(Host.Find("CarRemoteControl"));
     }
 
     [Fact]
@@ -90,9 +90,9 @@ public class SelectCarTests : SceneTest
     {
         ChooseCar(0);
         Click("back");
-        Assert.True(Named("MenuObjectBack").GetComponent<MenuWindow>().enabled);
-        Assert.False(Named("Menu").GetComponent<MenuWindow>().enabled);
+        Assert.True(Host.Find("MenuObjectBack").GetComponent<MenuWindow>().enabled);
+        Assert.False(Host.Find("Menu").GetComponent<MenuWindow>().enabled);
         Click("back");
-        Assert.False(Named("MenuObjectBack").GetComponent<MenuWindow>().enabled);
+        Assert.False(Host.Find("MenuObjectBack").GetComponent<MenuWindow>().enabled);
     }
 }
