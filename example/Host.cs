@@ -3,6 +3,7 @@
 // one frame for each line of input and prints what the scripts did.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -11,6 +12,7 @@ public static class Host
     private static CarRemoteControlC control;
     private static startCars zone;
     private static selectCar select;
+    private static readonly List<IEnumerator> running = new List<IEnumerator>();
 
     public static void Main(string[] args)
     {
@@ -42,6 +44,7 @@ public static class Host
         while (Application.isLoadingLevel)
         {
             Application.isLoadingLevel = false;
+            running.Clear();
             Console.WriteLine("load scene " + Application.loadedLevel);
             Build(Application.loadedLevel);
             Send("Start");
@@ -57,6 +60,10 @@ public static class Host
     public static void Frame(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        // A frame lasts 0.1 s, the one wait the scripts make: coroutines started earlier go on.
+        foreach (IEnumerator coroutine in running.ToArray())
+            if (!coroutine.MoveNext())
+                running.Remove(coroutine);
         Input.touches.Clear();
         Input.keys.Clear();
         Input.mouseButtonUp = false;
@@ -83,7 +90,7 @@ public static class Host
                     break;
                 case "enter":
                 case "leave":
-                    // Physics runs before Update: the zone's coroutine runs to its end at once.
+                    // Physics runs before Update; the zone's coroutine goes on in later frames.
                     if (zone)
                     {
                         GameObject entered = Named(words[i + 1]);
@@ -226,9 +233,8 @@ public static class Host
 
     private static void Run(IEnumerator coroutine)
     {
-        while (coroutine.MoveNext())
-        {
-        }
+        if (coroutine.MoveNext())
+            running.Add(coroutine);
     }
 
     private static float Number(string word)

@@ -140,6 +140,9 @@ public class RaceSceneTests : SceneTest
         Host.Load(2);
         Host.Frame("move AICar2 5 0 5");
         Host.Frame("enter Player");
+        Host.Frame("enter Player");
+        Host.Frame("enter Player");
+        Host.Frame("");
         GameObject opponent = Host.Find("AICar2");
         Assert.Equal(10, opponent.transform.position.x);
         Assert.Equal(0, opponent.transform.position.z);
@@ -161,10 +164,11 @@ public class RaceSceneTests : SceneTest
     public void LeavingTheZoneParksTheOpponentsAndAllowsANewStart()
     {
         Host.Load(2);
-        Host.Frame("enter Player");
-        Host.Frame("leave Player");
+        foreach (string line in new[] { "enter Player", "", "", "", "leave Player", "", "" })
+            Host.Frame(line);
         Assert.All(Host.Find("StartZone").GetComponent<startCars>().gameObects, o => Assert.False(o.activeSelf));
+        Host.Frame("");
         Host.Frame("enter Player");
-        Assert.True(Host.Find("AICar3").activeSelf);
+        Assert.True(Host.Find("AICar1").activeSelf);
     }
 }
