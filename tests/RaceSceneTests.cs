@@ -152,6 +152,15 @@ public class RaceSceneTests : SceneTest
     }
 
     [Fact]
+    public void StayingInTheZoneLeavesAStartedOpponentWhereItDrove()
+    {
+        Host.Load(2);
+        Host.Frame("enter Player");
+        Host.Frame("move AICar1 5 0 5 enter Player");
+        Assert.Equal(5, Host.Find("AICar1").transform.position.x);
+    }
+
+    [Fact]
     public void AnOpponentInTheZoneStartsNothing()
     {
         Host.Load(2);

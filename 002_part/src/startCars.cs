@@ -37,16 +37,16 @@ public class startCars : MonoBehaviour {
               // zone themselves.
               if (!(other.transform.name.Contains("AI")))
                 {
+                    areStarted = true;
                     for (i = 0; i < gameObects.Length; i++)
                     {
                         gameObects[i].transform.position = positionOfObjects[i];
                         gameObects[i].transform.rotation = rotationOfObjects[i];
                         gameObects[i].SetActive(true);
                         gameObects[i].gameObject.GetComponent<AICar_Script>().Reset();
-                        // Wakes one car every 0.1 s; with 5 cars the flag is set after 0.5 s.
+                        // Wakes one car every 0.1 s.
                         yield return new WaitForSeconds(.1f);
                     }
-                    areStarted = true;
 
                 }
 
