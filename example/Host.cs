@@ -95,7 +95,7 @@ public static class Host
                     {
                         GameObject entered = Named(words[i + 1]);
                         Collider other = entered.GetComponent<Collider>() ?? entered.AddComponent<Collider>();
-                        Run(words[i] == "enter" ? zone.OnTriggerStay(other) : zone.OnTriggerExit(other));
+                        StartCoroutine(words[i] == "enter" ? zone.OnTriggerStay(other) : zone.OnTriggerExit(other));
                     }
                     i++;
                     break;
@@ -231,7 +231,7 @@ public static class Host
                 scene.SendMessage(message);
     }
 
-    private static void Run(IEnumerator coroutine)
+    private static void StartCoroutine(IEnumerator coroutine)
     {
         if (coroutine.MoveNext())
             running.Add(coroutine);
