@@ -64,8 +64,8 @@ public class selectCar : MonoBehaviour
 	{
         // {0} receives the display price of the selected car.
         textForBuyMode = "Locked!\nYou need ${0}\n to UNLOCK this Car ";
-        enabledTrigger = (Enabled)this.gameObject.GetComponent (typeof(Enabled));
-        CameraSmoothX = (MySmoothFolow)Camera.main.GetComponent(typeof(MySmoothFolow));
+        enabledTrigger = GetComponent<Enabled>();
+        CameraSmoothX = Camera.main.GetComponent<MySmoothFolow>();
         // Prices stay strings and go through float.Parse at purchase time, so they must be plain
         // digits without the spaces used in the display strings.
         level1 = "15000";
