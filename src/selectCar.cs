@@ -56,9 +56,6 @@ public class selectCar : MonoBehaviour
     private string fileContents = string.Empty;
     private MySmoothFolow CameraSmoothX;
 
-    static selectCar ()
-    {
-    }
 	// Use this for initialization
 	public virtual void Start ()
 	{
