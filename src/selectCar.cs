@@ -175,22 +175,22 @@ public class selectCar : MonoBehaviour
             if (GUI.Button(new Rect(w * 1.8f - (w / 10), (h) * 1.7f, w / 5, h / 6), "BUY"))
             {
 
-                float moneyForCar1 = 0;
+                float moneyForCar = 0;
                 Debug.Log("currentSelectedCar " + currentSelectedCar);
-                Debug.Log("moneyForCar1 " + moneyForCar1);
+                Debug.Log("moneyForCar " + moneyForCar);
 
                 Debug.Log("moneyEarned " + moneyEarned);
                 // Indices 1 to 3 read level1 to level3, indices 4 to 8 read level5 to level9.
                 if (currentSelectedCar == 1)
                 {
-                    moneyForCar1 = float.Parse(level1);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level1);
+                    if (moneyForCar <= moneyEarned)
                     {
                         // Order: record the unlock, deduct, reload names so the next frame shows
                         // the car unlocked, then rewrite the balance. With 40000 saved and a 30000
                         // car, the file then holds 10000.
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1;
+                        moneyEarned -= moneyForCar;
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -209,11 +209,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 2)
                 {
-                    moneyForCar1 = float.Parse(level2);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level2);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1; 
+                        moneyEarned -= moneyForCar; 
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -231,11 +231,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 3)
                 {
-                    moneyForCar1 = float.Parse(level3);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level3);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1; 
+                        moneyEarned -= moneyForCar; 
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -253,11 +253,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 4)
                 {
-                    moneyForCar1 = float.Parse(level5);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level5);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1; 
+                        moneyEarned -= moneyForCar; 
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -275,11 +275,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 5)
                 {
-                    moneyForCar1 = float.Parse(level6);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level6);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1;
+                        moneyEarned -= moneyForCar;
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -297,11 +297,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 6)
                 {
-                    moneyForCar1 = float.Parse(level7);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level7);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1;
+                        moneyEarned -= moneyForCar;
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -319,11 +319,11 @@ public class selectCar : MonoBehaviour
                 }
                 else if (currentSelectedCar == 7)
                 {
-                    moneyForCar1 = float.Parse(level8);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level8);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1; 
+                        moneyEarned -= moneyForCar; 
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
@@ -342,11 +342,11 @@ public class selectCar : MonoBehaviour
                 else if (currentSelectedCar == 8)
                 {
 
-                    moneyForCar1 = float.Parse(level9);
-                    if (moneyForCar1 <= moneyEarned)
+                    moneyForCar = float.Parse(level9);
+                    if (moneyForCar <= moneyEarned)
                     {
                         WriteToFileCars(nameOfObject);
-                        moneyEarned -= moneyForCar1; 
+                        moneyEarned -= moneyForCar; 
                         readCars();
                         if (System.IO.File.Exists(Application.persistentDataPath + "/money.txt"))
                         {
