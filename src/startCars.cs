@@ -20,14 +20,13 @@ public class startCars : MonoBehaviour {
         for (int i = 0; i < gameObects.Length; i++)
         {
             gameObects[i].SetActive(areStarted);
-            positionOfObjects[i] = gameObects[i].gameObject.transform.position;
-            rotationOfObjects[i] = gameObects[i].gameObject.transform.rotation;
+            positionOfObjects[i] = gameObects[i].transform.position;
+            rotationOfObjects[i] = gameObects[i].transform.rotation;
         }
 	}
 	
     public virtual IEnumerator OnTriggerStay(Collider other)
     {
-        int i = 0;
         // The flag keeps opponents from being reset on every physics step while the player stays
         // in the zone.
         if (!areStarted)
@@ -38,12 +37,12 @@ public class startCars : MonoBehaviour {
               if (!(other.transform.name.Contains("AI")))
                 {
                     areStarted = true;
-                    for (i = 0; i < gameObects.Length; i++)
+                    for (int i = 0; i < gameObects.Length; i++)
                     {
                         gameObects[i].transform.position = positionOfObjects[i];
                         gameObects[i].transform.rotation = rotationOfObjects[i];
                         gameObects[i].SetActive(true);
-                        gameObects[i].gameObject.GetComponent<AICar_Script>().Reset();
+                        gameObects[i].GetComponent<AICar_Script>().Reset();
                         // Wakes one car every 0.1 s.
                         yield return new WaitForSeconds(.1f);
                     }
@@ -59,10 +58,9 @@ public class startCars : MonoBehaviour {
     /// </summary>
     public virtual IEnumerator OnTriggerExit(Collider other)
     {
-        int i = 0;
         if (!(other.transform.name.Contains("AI")))
         {
-            for (i = 0; i < gameObects.Length; i++)
+            for (int i = 0; i < gameObects.Length; i++)
             {
                 gameObects[i].SetActive(false);
                 yield return new WaitForSeconds(.1f);

@@ -52,8 +52,6 @@ namespace UnityEngine
             sceneObjects.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeSelf { get { return active; } }
 
         public void SetActive(bool value) { active = value; }
